@@ -16,6 +16,9 @@ using System.Threading;
 
 namespace SqlServerStandIn
 {
+  // a stored column: its name, its TYPE_INFO and its value, both as TDS bytes
+  public record clsColumn(string sName, byte[] abType, byte[] abValue);
+
   public class clsSqlServerStandIn
   {
 
@@ -23,8 +26,8 @@ namespace SqlServerStandIn
 
     private TcpListener m_tlListener;
     private object m_oLock = new object();
-    private Dictionary<string, SortedDictionary<int, (string sName, byte[] abType, byte[] abValue)[]>> m_dTables = new();
-    private Dictionary<string, (string sName, byte[] abType, byte[] abValue)[]> m_dLayouts = new();
+    private Dictionary<string, SortedDictionary<int, clsColumn[]>> m_dTables = new();
+    private Dictionary<string, clsColumn[]> m_dLayouts = new();
     private Dictionary<string, int> m_dLastNumbers = new();
     private long m_lLastTransaction;
     #endregion
@@ -71,7 +74,7 @@ namespace SqlServerStandIn
 
     private void Serve(TcpClient tcClient)
     {
-      Dictionary<string, SortedDictionary<int, (string sName, byte[] abType, byte[] abValue)[]>> dSnapshot = null;
+      Dictionary<string, SortedDictionary<int, clsColumn[]>> dSnapshot = null;
       byte[] abTransaction = null;
       using (tcClient)
       {
@@ -109,7 +112,7 @@ namespace SqlServerStandIn
               {
                 if (iRequest == 5)
                 {
-                  dSnapshot = m_dTables.ToDictionary(kv => kv.Key, kv => new SortedDictionary<int, (string sName, byte[] abType, byte[] abValue)[]>(kv.Value));
+                  dSnapshot = m_dTables.ToDictionary(kv => kv.Key, kv => new SortedDictionary<int, clsColumn[]>(kv.Value));
                   abTransaction = BitConverter.GetBytes(Interlocked.Increment(ref m_lLastTransaction));
                   bwReply.Write(new byte[] { 8, 8 });
                   bwReply.Write(abTransaction);
@@ -177,24 +180,24 @@ namespace SqlServerStandIn
       }
       string sTable = mProcedure.Groups[1].Value;
       string sOperation = mProcedure.Groups[2].Value;
-      (string sName, byte[] abType, byte[] abValue)[] aInputs = lParameters.Where(p => !p.bOutput).Select(p => (ColumnName(p.sName), p.abType, p.abValue)).ToArray();
+      clsColumn[] aInputs = lParameters.Where(p => !p.bOutput).Select(p => new clsColumn(ColumnName(p.sName), p.abType, p.abValue)).ToArray();
       int iNumber = aInputs.Length > 0 && aInputs[0].abValue.Length == 5 ? BitConverter.ToInt32(aInputs[0].abValue, 1) : 0;
       byte[] abNumber = null;
 
       lock (m_oLock)
       {
-        if (!m_dTables.TryGetValue(sTable, out SortedDictionary<int, (string sName, byte[] abType, byte[] abValue)[]> dRows))
+        if (!m_dTables.TryGetValue(sTable, out SortedDictionary<int, clsColumn[]> dRows))
         {
           dRows = m_dTables[sTable] = new();
         }
-        m_dLayouts.TryGetValue(sTable, out (string sName, byte[] abType, byte[] abValue)[] aLayout);
+        m_dLayouts.TryGetValue(sTable, out clsColumn[] aLayout);
         switch (sOperation)
         {
           case "Insert":
             iNumber = m_dLastNumbers[sTable] = m_dLastNumbers.GetValueOrDefault(sTable) + 1;
             abNumber = [4, .. BitConverter.GetBytes(iNumber)];
             var pKey = lParameters.First(p => p.bOutput && p.sName != "@iErrorCode");
-            dRows[iNumber] = m_dLayouts[sTable] = [(ColumnName(pKey.sName), pKey.abType, abNumber), .. aInputs];
+            dRows[iNumber] = m_dLayouts[sTable] = [new clsColumn(ColumnName(pKey.sName), pKey.abType, abNumber), .. aInputs];
             break;
           case "Update":
             if (dRows.ContainsKey(iNumber))
@@ -235,7 +238,7 @@ namespace SqlServerStandIn
       return Regex.Replace(sParameter, "^@(da|i|s|b)", "");
     }
 
-    private static void WriteResult(BinaryWriter bwReply, (string sName, byte[] abType, byte[] abValue)[] aLayout, IEnumerable<(string sName, byte[] abType, byte[] abValue)[]> eRows)
+    private static void WriteResult(BinaryWriter bwReply, clsColumn[] aLayout, IEnumerable<clsColumn[]> eRows)
     {
       if (aLayout == null)
       {
